@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class AircraftRotationCamera : MonoBehaviour
+{
+    public float cameraSpeed = 0.01f;
+    public GameObject ac;
+    public Vector3 offset;
+    private Quaternion goalRotation;
+    private Vector3 directrion;
+
+    private void FixedUpdate()
+    {
+        //угол поворота самолета относительно исходных координат + сам самолет
+        transform.position = ac.transform.localRotation * offset + ac.transform.position;
+
+        //направление от камеры к самолету
+        directrion = (ac.transform.position - transform.position).normalized;
+        goalRotation = Quaternion.LookRotation(directrion);
+
+        //положение камеры в зависимости от положения аэроплана
+        transform.rotation = Quaternion.Lerp(transform.rotation, ac.transform.rotation, Time.fixedDeltaTime * cameraSpeed);
+        transform.rotation *= Quaternion.Euler(0.5f, 0, 0);
+    }
+}
