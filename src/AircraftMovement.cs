@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using WebSocketSharp;
 
@@ -48,11 +49,9 @@ public class AircraftMovement : MonoBehaviour
             f3 = int.Parse(data[2].Trim('[', ']', '\"'));
             f4 = int.Parse(data[3].Trim('[', ']', '\"'));
             f5 = int.Parse(data[4].Trim('[', ']', '\"'));
-            // Dots become commas before parsing, so the float parse expects a culture whose
-            // decimal separator is a comma.
-            zr = float.Parse((data[5].Trim('[', ']', '\"')).Replace('.', ','));
-            yr = float.Parse((data[6].Trim('[', ']', '\"')).Replace('.', ','));
-            xr = float.Parse((data[7].Trim('[', ']', '\"')).Replace('.', ','));
+            zr = float.Parse(data[5].Trim('[', ']', '\"'), CultureInfo.InvariantCulture);
+            yr = float.Parse(data[6].Trim('[', ']', '\"'), CultureInfo.InvariantCulture);
+            xr = float.Parse(data[7].Trim('[', ']', '\"'), CultureInfo.InvariantCulture);
             Debug.Log(xr.ToString()+" "+yr.ToString()+" "+zr.ToString());
         };
     }
