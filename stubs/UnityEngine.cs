@@ -48,8 +48,9 @@ namespace UnityEngine
         internal List<Component> components = new List<Component>();
         public T AddComponent<T>() where T : Component, new()
         {
-            components.Add(new T { gameObject = this });
-            return (T)components[^1];
+            var component = new T { gameObject = this };
+            components.Add(component);
+            return component;
         }
     }
 
