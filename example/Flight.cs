@@ -33,6 +33,7 @@ public static class Flight
             }
             Console.WriteLine($"aircraft {aircraft.transform.position} facing {aircraft.transform.TransformDirection(Vector3.forward)}, camera {camera.transform.position}");
         }
+        Call(movement, "OnDestroy");
         feed.Stop();
     }
 

@@ -86,4 +86,9 @@ public class AircraftMovement : MonoBehaviour
         //добавляем к объекту силу толчка по направлению со скоростью
         rb.AddForce(direction * speed);
     }
+
+    private void OnDestroy()
+    {
+        ws?.Close();
+    }
 }

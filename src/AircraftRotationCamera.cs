@@ -18,7 +18,6 @@ public class AircraftRotationCamera : MonoBehaviour
         goalRotation = Quaternion.LookRotation(directrion);
 
         //положение камеры в зависимости от положения аэроплана
-        transform.rotation = Quaternion.Lerp(transform.rotation, ac.transform.rotation, Time.fixedDeltaTime * cameraSpeed);
-        transform.rotation *= Quaternion.Euler(0.5f, 0, 0);
+        transform.rotation = Quaternion.Lerp(transform.rotation, ac.transform.rotation * Quaternion.Euler(0.5f, 0, 0), Time.fixedDeltaTime * cameraSpeed);
     }
 }

@@ -41,6 +41,8 @@ public class FlightTests
         camera.offset = new Vector3(0, 2, -10);
         camera.cameraSpeed = 100;
         Flight.Call(camera, "FixedUpdate");
+        camera.cameraSpeed = 1;
+        Flight.Call(camera, "FixedUpdate");
         Near(aircraft.transform.rotation * camera.offset + aircraft.transform.position, camera.transform.position);
         Near(aircraft.transform.rotation * Quaternion.Euler(0.5f, 0, 0) * Vector3.forward, camera.transform.rotation * Vector3.forward);
     }
