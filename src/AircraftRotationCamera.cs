@@ -6,7 +6,7 @@ public class AircraftRotationCamera : MonoBehaviour
     public GameObject ac;
     public Vector3 offset;
     private Quaternion goalRotation;
-    private Vector3 directrion;
+    private Vector3 direction;
 
     private void FixedUpdate()
     {
@@ -14,8 +14,8 @@ public class AircraftRotationCamera : MonoBehaviour
         transform.position = ac.transform.localRotation * offset + ac.transform.position;
 
         //направление от камеры к самолету
-        directrion = (ac.transform.position - transform.position).normalized;
-        goalRotation = Quaternion.LookRotation(directrion);
+        direction = (ac.transform.position - transform.position).normalized;
+        goalRotation = Quaternion.LookRotation(direction);
 
         //положение камеры в зависимости от положения аэроплана
         transform.rotation = Quaternion.Lerp(transform.rotation, ac.transform.rotation * Quaternion.Euler(0.5f, 0, 0), Time.fixedDeltaTime * cameraSpeed);
