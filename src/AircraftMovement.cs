@@ -32,7 +32,7 @@ public class AircraftMovement : MonoBehaviour
     void Start()
     {
         rb = GetComponent<Rigidbody>();
-        ws = new WebSocket("ws://localhost:1122");
+        ws = new WebSocket($"ws://localhost:1122");
         ws.Connect();
 
         // This handler runs on the websocket's thread, so these fields are written there while
